@@ -8,10 +8,10 @@ namespace VissageFrontTest
     {
         static void Main(string[] args)
         {
-            // For a 4096-byte system page size this gives "-Xmx3276m", i.e. 0.8 times the page
-            // size taken as megabytes.
-            string startCommand =@"-Xmx" + (int)(Environment.SystemPageSize * 0.8) + @"m -jar "
-                + Directory.GetCurrentDirectory() +Path.DirectorySeparatorChar+ "vissage.jar ";
+            // The heap limit is 0.8 times the memory available, in megabytes. The jar path is
+            // quoted so that a current folder with spaces stays one argument.
+            string startCommand =@"-Xmx" + (int)(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes / 1048576 * 0.8) + @"m -jar """
+                + Directory.GetCurrentDirectory() +Path.DirectorySeparatorChar+ "vissage.jar\" ";
 
             string[] CommLineFiles = Environment.GetCommandLineArgs();
             // just to check that files were given
@@ -22,7 +22,7 @@ namespace VissageFrontTest
                 {
                     if (i > 1) 
                         startCommand += " "; // seperate multiple commands with space
-                    startCommand += CommLineFiles[i];
+                    startCommand += "\"" + CommLineFiles[i] + "\""; // quoted, so a name with spaces stays one argument
                 }
             }
             else
@@ -55,7 +55,8 @@ namespace VissageFrontTest
             for(int i = 0; i< paths.Length;i++)
             {
                 {
-                    string entry = paths[i].Trim();
+                    // An entry may be written in quotes, and the quotes are not part of the folder.
+                    string entry = paths[i].Trim().Trim('"');
                     // A trailing or doubled ';' yields empty entries, and these are skipped.
                     if (entry.Length == 0)
                         continue;
