@@ -62,15 +62,15 @@ namespace VissageFrontTest
                         continue;
 
                     //clean and format the result
-                    string temp = Path.GetFullPath(entry).Trim();
+                    string dir = Path.GetFullPath(entry).Trim();
                     // The separator is appended so "java.exe" can be joined straight onto the
                     // directory.
-                    temp = temp + Path.DirectorySeparatorChar;
+                    dir = dir + Path.DirectorySeparatorChar;
                     
                     //check the dir contents for java.exe
-                    if (File.Exists(temp + "java.exe"))
+                    if (File.Exists(dir + "java.exe"))
                     {
-                        java_exe = temp + "java.exe";
+                        java_exe = dir + "java.exe";
                         found = true;
                         break;
                     }
