@@ -54,27 +54,24 @@ namespace VissageFrontTest
             //go through each dir in path and stop when java.exe is present
             for(int i = 0; i< paths.Length;i++)
             {
+                // An entry may be written in quotes, and the quotes are not part of the folder.
+                string entry = paths[i].Trim().Trim('"');
+                // A trailing or doubled ';' yields empty entries, and these are skipped.
+                if (entry.Length == 0)
+                    continue;
+
+                //clean and format the result
+                string dir = Path.GetFullPath(entry).Trim();
+                // The separator is appended so "java.exe" can be joined straight onto the
+                // directory.
+                dir = dir + Path.DirectorySeparatorChar;
+                
+                //check the dir contents for java.exe
+                if (File.Exists(dir + "java.exe"))
                 {
-                    // An entry may be written in quotes, and the quotes are not part of the folder.
-                    string entry = paths[i].Trim().Trim('"');
-                    // A trailing or doubled ';' yields empty entries, and these are skipped.
-                    if (entry.Length == 0)
-                        continue;
-
-                    //clean and format the result
-                    string dir = Path.GetFullPath(entry).Trim();
-                    // The separator is appended so "java.exe" can be joined straight onto the
-                    // directory.
-                    dir = dir + Path.DirectorySeparatorChar;
-                    
-                    //check the dir contents for java.exe
-                    if (File.Exists(dir + "java.exe"))
-                    {
-                        java_exe = dir + "java.exe";
-                        found = true;
-                        break;
-                    }
-
+                    java_exe = dir + "java.exe";
+                    found = true;
+                    break;
                 }
 
             }
